@@ -74,18 +74,14 @@ namespace WPFExcelReport
             try
             {
                 finishedcount = 0;
-                // Clearing the whole data set empties ABPOS as well, so the loop below has no rows
-                // and no query message is raised.
                 setUI.Clear();
-                foreach (INTEXDataSet.ABPOSRow dwVKPOS in setUI.ABPOS)
-                {
-                    // Each row gets a fresh data object, so a handler that runs later never sees
-                    // state left by another row.
-                    m_Data = new VK02AV95Data();
-                    m_Data.OracleDB = OracleDB;
-                    m_Data.proxy = proxy;
-                    EventDispatcher.Instance.RaiseUIMessage(m_Data, dwVKPOS);
-                }
+                m_Data = new VK02AV95Data();
+                m_Data.OracleDB = OracleDB;
+                m_Data.proxy = proxy;
+                dwVKPOS = setUI.ABPOS.NewRow();
+                dwVKPOS["VKPRESERV"] = 0;
+                setResult = m_Data.BuildVKPOS(dwVKPOS);
+                setUI.Merge(setResult);
                 tbStatus.Text = "查询进展中";
             }
             catch (Exception ex)
