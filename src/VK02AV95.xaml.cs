@@ -89,10 +89,6 @@ namespace WPFExcelReport
                 Tracer.Error(ex.StackTrace, ex);
             }
         }
-        /// <summary>
-        /// btnReport has no Click handler set in the XAML, so nothing in the markup calls this
-        /// method.
-        /// </summary>
         private void btnReport_Click(object sender, RoutedEventArgs e)
         {
             try
