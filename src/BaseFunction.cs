@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -49,7 +50,7 @@ namespace WPFExcelReport
             {
                 foreach (string strColumn in queColumns)
                 {
-                    dr[strColumn] = System.Convert.ToDecimal(dr[strColumn]) / 100;
+                    dr[strColumn] = Convert.ToDecimal(dr[strColumn]) / 100;
                 }
             }
         }
