@@ -76,7 +76,7 @@ namespace WPFExcelReport
             exAgent.Company = strCompany;
             exAgent.strExcelFile = strExcelFile;
             //Open New File
-            string date =DateTime.Now.Year.ToString()+DateTime.Now.Month.ToString()+DateTime.Now.Day.ToString();
+            string date = DateTime.Now.ToString("yyyyMMdd");
             filepath = @"Planning\织造\WB" + date +".xls";
             // The sheet name follows the local short-time format, for example "14:05" becomes
             // "1405"; two reports in the same minute get the same name.

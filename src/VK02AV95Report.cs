@@ -57,7 +57,7 @@ namespace WPFExcelReport
             exAgent.Company = strCompany;
             exAgent.strExcelFile = strExcelFile;
             //Open New File
-            string date =DateTime.Now.Year.ToString()+DateTime.Now.Month.ToString()+DateTime.Now.Day.ToString();
+            string date = DateTime.Now.ToString("yyyyMMdd");
             filepath = @"Planning\后整理\" + date + ".xls";
             // The sheet name depends on the local time format; two runs in the same minute produce
             // the same name.

@@ -22,7 +22,7 @@ namespace WPFExcelReport.Tests
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Report", "ZENVAREL", "ZENVARELPlanningReport.xls"),
                 Path.Combine(strFolder, @"C:\intex.w\Report\ZENVAREL\ZENVARELPlanningReport.xls"));
             Directory.SetCurrentDirectory(strFolder);
-            string date = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
+            string date = DateTime.Now.ToString("yyyyMMdd");
             strDayFile = @"Planning\织造\WB" + date + ".xls";
         }
 
