@@ -65,7 +65,7 @@ namespace WPFExcelReport
             System.Collections.Queue queTarget = new System.Collections.Queue();
 
             string filepath = "";
-            string filename = "";
+            string newSheetName = "";
             string SheetName = "AB55AV95";
             // This overwrites the ExcelFile value read in the constructor, so that parameter has
             // no effect here.
@@ -80,8 +80,8 @@ namespace WPFExcelReport
             filepath = @"Planning\织造\WB" + date +".xls";
             // The sheet name follows the local short-time format, for example "14:05" becomes
             // "1405"; two reports in the same minute get the same name.
-            filename = DateTime.Now.ToShortTimeString().Replace(":","");
-            exAgent.CreateNewSheet(filepath, SheetName, filename);
+            newSheetName = DateTime.Now.ToShortTimeString().Replace(":","");
+            exAgent.CreateNewSheet(filepath, SheetName, newSheetName);
             //Fill in Data Cells
             FillInData(columns, dsSource.Tables["ABPOS"], 2, 1);
             //Save and Close

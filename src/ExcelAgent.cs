@@ -27,9 +27,9 @@ namespace WPFExcelReport
 
         /// <summary>
         /// Takes the workbook at filepath where it exists, else the template, and copies its sheet
-        /// SheetName into a new sheet named filename, which becomes the current sheet.
+        /// SheetName into a new sheet named newSheetName, which becomes the current sheet.
         /// </summary>
-        public void CreateNewSheet(string filepath, string SheetName, string filename)
+        public void CreateNewSheet(string filepath, string SheetName, string newSheetName)
         {
             strTargetFile = filepath;
             wbTarget = wbTemplate;
@@ -41,7 +41,7 @@ namespace WPFExcelReport
                 }
             }
             sheetTarget = wbTarget.CloneSheet(wbTarget.GetSheetIndex(SheetName));
-            wbTarget.SetSheetName(wbTarget.GetSheetIndex(sheetTarget), filename);
+            wbTarget.SetSheetName(wbTarget.GetSheetIndex(sheetTarget), newSheetName);
         }
 
         public void SetCellValue(int row, int col, string value)

@@ -47,7 +47,7 @@ namespace WPFExcelReport
             System.Collections.Queue queTarget = new System.Collections.Queue();
 
             string filepath = "";
-            string filename = "";
+            string newSheetName = "";
             string SheetName = "VK02AV95";
             // The template path is fixed here, so the ExcelFile parameter read above is ignored.
             strExcelFile = "ZENVAREL\\ZENVARELPlanningReport.xls";
@@ -61,8 +61,8 @@ namespace WPFExcelReport
             filepath = @"Planning\后整理\" + date + ".xls";
             // The sheet name depends on the local time format; two runs in the same minute produce
             // the same name.
-            filename = DateTime.Now.ToShortTimeString().Replace(":", "");
-            exAgent.CreateNewSheet(filepath, SheetName, filename);
+            newSheetName = DateTime.Now.ToShortTimeString().Replace(":", "");
+            exAgent.CreateNewSheet(filepath, SheetName, newSheetName);
             //Fill in Data Cells
             FillInData(columns, dsSource.Tables["ABPOS"], 2, 1);
             //Save and Close
